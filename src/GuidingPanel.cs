@@ -328,7 +328,7 @@ public class GuidingPanel : MonoBehaviour
                 GuidingImage[i].transform.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
             }
         }
-      
+        else
          for (int i = 0; i < GuidingImage.Length; i++)
         {
             GuidingImage[i].texture = tutorialBlockTex;

@@ -1,0 +1,7 @@
+public class ChallengePanel : ButtonPanel
+{
+    public void ShowStartHidePanelAni()
+    {
+        ShowHidePanelAni();
+    }
+}

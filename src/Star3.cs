@@ -1,0 +1,3 @@
+public class Star3 : Star2
+{
+}

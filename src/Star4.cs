@@ -1,0 +1,3 @@
+public class Star4 : Star2
+{
+}

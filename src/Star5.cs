@@ -1,0 +1,3 @@
+public class Star5 : Star2
+{
+}

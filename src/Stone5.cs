@@ -1,0 +1,3 @@
+public class Stone5 : Stone1
+{
+}
