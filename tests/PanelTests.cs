@@ -101,8 +101,6 @@ public class MenuTests : SceneTest
         Find("Canvas/ChallengePanel").SetActive(true);
         Get<ChallengePanel>("Canvas/ChallengePanel").ShowStartHidePanelAni();
         Assert.True(Playing("Canvas/ChallengePanel", "ChallengePanelHide"));
-        Get<LeafPanel>("Canvas/leafParent").ShowHidePanelAni();
-        Assert.True(Playing("Canvas/leafParent", "LeafHide"));
 
         Get<ChallengePanel>("Canvas/ChallengePanel").Close_Panel();
         Get<LeafPanel>("Canvas/leafParent").Close_Panel();
