@@ -81,10 +81,10 @@ public class GuidingPanel : MonoBehaviour
         GroundBlock gb;
         GroundBlock[,] cells = GameManager.manager.CellTotal;
         int rows = cells.GetLength(0);
-        int rol = cells.GetLength(1);
+        int cols = cells.GetLength(1);
         for (int i = 0; i < rows; i++)
         {
-            for (int j = 0; j < rol; j++)
+            for (int j = 0; j < cols; j++)
             {
                 gb = cells[i, j];
                 gb.transform.GetComponent<Button>().enabled = false;
@@ -186,10 +186,10 @@ public class GuidingPanel : MonoBehaviour
             GroundBlock gb;
             GroundBlock[,] cells = GameManager.manager.CellTotal;
             int rows = cells.GetLength(0);
-            int rol = cells.GetLength(1);
+            int cols = cells.GetLength(1);
             for (int i = 0; i < rows; i++)
             {
-                for (int j = 0; j < rol; j++)
+                for (int j = 0; j < cols; j++)
                 {
                     gb = cells[i, j];
                     // Cell (2, 0) was the step-0 target. It is locked again once the player moves
@@ -207,10 +207,10 @@ public class GuidingPanel : MonoBehaviour
             GroundBlock gb;   
             GroundBlock[,] cells = GameManager.manager.CellTotal;
             int rows = cells.GetLength(0);
-            int rol = cells.GetLength(1);
+            int cols = cells.GetLength(1);
             for (int i = 0; i < rows; i++)
             {
-                for (int j = 0; j < rol; j++)
+                for (int j = 0; j < cols; j++)
                 {
                     gb = cells[i, j];
                     if (gb.CellX == 1 && gb.CellY == 2)
@@ -250,10 +250,10 @@ public class GuidingPanel : MonoBehaviour
             GroundBlock gb;
             GroundBlock[,] cells = GameManager.manager.CellTotal;
             int rows = cells.GetLength(0);
-            int rol = cells.GetLength(1);
+            int cols = cells.GetLength(1);
             for (int i = 0; i < rows; i++)
             {
-                for (int j = 0; j < rol; j++)
+                for (int j = 0; j < cols; j++)
                 {
                     gb = cells[i, j];
                     if (gb.CellX == 2 && gb.CellY == 0)
@@ -268,10 +268,10 @@ public class GuidingPanel : MonoBehaviour
             GroundBlock gb;
             GroundBlock[,] cells = GameManager.manager.CellTotal;
             int rows = cells.GetLength(0);
-            int rol = cells.GetLength(1);
+            int cols = cells.GetLength(1);
             for (int i = 0; i < rows; i++)
             {
-                for (int j = 0; j < rol; j++)
+                for (int j = 0; j < cols; j++)
                 {
                     gb = cells[i, j];
                     if (gb.CellX == 2 && gb.CellY == 0)
@@ -380,10 +380,10 @@ public class GuidingPanel : MonoBehaviour
     {
         Debug.LogError(go.name);
         //当前物体移除GraphicRaycaster组件
-        GraphicRaycaster GrapRayCter = go.GetComponent<GraphicRaycaster>();
-        if (GrapRayCter != null)
+        GraphicRaycaster graphicRaycaster = go.GetComponent<GraphicRaycaster>();
+        if (graphicRaycaster != null)
         {
-            Destroy(GrapRayCter);
+            Destroy(graphicRaycaster);
         }
         //当前物体移除canvas插件
         Canvas canvas = go.GetComponent<Canvas>();
