@@ -86,11 +86,11 @@ public class InvitedPanel : MonoBehaviour
         {
             // Reads the seventh character of the mode name as the grid side, so "Palace9" gives 9.
             // Mode names must keep a digit at that position.
-            int j = int.Parse(GameData.data.Cell_mode.ToString().Substring(6, 1));
+            int side = int.Parse(GameData.data.Cell_mode.ToString().Substring(6, 1));
             Debug.Log("数组长度"+GameData.data.Cell_gridValue.Length);
             // The grid must hold side × side values, for example 81 for Palace9. Any other length
             // keeps NotPlayButton shown.
-            if (GameData.data.Cell_gridValue.Length == j*j)
+            if (GameData.data.Cell_gridValue.Length == side*side)
             {
                 NotPlayButton.SetActive(false);
             }
