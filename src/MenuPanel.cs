@@ -28,7 +28,7 @@ public class MenuPanel : MonoBehaviour
         }
         // The integer Random.Range excludes its maximum, so r is 0 or 1 and one slot is picked
         // with even odds.
-        int r = Random.Range(0, 2); ;
+        int r = Random.Range(0, 2);
         if (r == 0)
         {
             Push1.SetActive(true);
